@@ -2,11 +2,15 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Web;
+using System.Web.SessionState;
 using System.Drawing;
 
 namespace MyHttpHandler
 {
-    public class ValidateCodeHttpHandler : IHttpHandler
+    /// <summary>
+    /// Keeps the drawn code in the session under "ValidateCode", so a form can check the typed code.
+    /// </summary>
+    public class ValidateCodeHttpHandler : IHttpHandler,IRequiresSessionState
     {
         /// <summary>
         /// 图片的外观（长度，字体）
@@ -17,7 +21,7 @@ namespace MyHttpHandler
             context.Response.ContentType = "image/gif";
             Bitmap image = new Bitmap(200, 60);
             Graphics g = Graphics.FromImage(image);
-            g.FillRectangle(new SolidBrush(Color.White), 0, 0, 200, 60);
+            g.FillRectangle(Brushes.White, 0, 0, 200, 60);
 
             //设置图片样式
             Font fn = new Font(FontFamily.GenericSerif, 48, FontStyle.Bold, GraphicsUnit.Pixel);
@@ -34,11 +38,12 @@ namespace MyHttpHandler
                 sb.Append(s);
                 // Letters are 38 pixels apart, so five of them span about 190 of the 200 pixels;
                 // each sits 0 to 14 pixels down.
-                g.DrawString(s, fn, new SolidBrush(Color.Black), i * 38, r.Next(0, 15));
+                g.DrawString(s, fn, Brushes.Black, i * 38, r.Next(0, 15));
             }
+            context.Session["ValidateCode"] = sb.ToString();
             //生成一个一个随机码-------------------------------end
             //绘制干扰线
-            Pen pen = new Pen(new SolidBrush(Color.Black), 2);
+            Pen pen = new Pen(Color.Black, 2);
             for (int i = 0; i < 6; i++)
             {
                 // Each end point falls within x 0 to 198 and y 0 to 58, always inside the bitmap.
@@ -46,6 +51,11 @@ namespace MyHttpHandler
             }
 
             image.Save(context.Response.OutputStream, System.Drawing.Imaging.ImageFormat.Gif);
+            // Frees the GDI handles before End, which does not return.
+            pen.Dispose();
+            fn.Dispose();
+            g.Dispose();
+            image.Dispose();
             // Stops the response so nothing is written after the image bytes.
             context.Response.End();
         }

@@ -39,9 +39,10 @@ curl -s -D $tmp/head -o $tmp/body $site/HelloHttpHandler.ashx
 check "greeting body" "$(cat $tmp/body)" "我是经过HelloHttpHandler处理的！"
 check "session cookie" "$(grep -c '^Set-Cookie: ASP.NET_SessionId=' $tmp/head)" 1
 
-# Captcha: a 200x60 GIF.
-check "captcha status and type" "$(curl -s -o $tmp/gif -w '%{http_code} %{content_type}' $site/ValidateCodeHttpHandler.ashx)" "200 image/gif"
+# Captcha: a 200x60 GIF, whose code is kept in the session.
+check "captcha status and type" "$(curl -s -D $tmp/gifhead -o $tmp/gif -w '%{http_code} %{content_type}' $site/ValidateCodeHttpHandler.ashx)" "200 image/gif"
 check "captcha header" "$(head -c 3 $tmp/gif) $(od -An -tu2 -j6 -N4 $tmp/gif | xargs)" "GIF 200 60"
+check "captcha session cookie" "$(grep -c '^Set-Cookie: ASP.NET_SessionId=' $tmp/gifhead)" 1
 
 # Routing: the last path segment picks a concrete handler; anything else is a 404.
 for path in /any/folder/HelloHttpHandler.ashx:200 /Class1.ashx:404 /MyHttpHandlerFactory.ashx:404 /Nope.ashx:404
