@@ -27,9 +27,8 @@ namespace MyHttpHandler
                 throw new HttpException(404, "Not Found");
             }
 
-            object obj = null;
             //实例化对应的对象
-            obj = Activator.CreateInstance(handlerType);
+            object obj = Activator.CreateInstance(handlerType);
             //返回实例化的对象
             return (IHttpHandler)obj;
         }
